@@ -32,7 +32,12 @@ namespace Console4FileRenameNow {
                 // The new name goes in the file's own folder, so renaming never moves it
                 // elsewhere.
                 pathname_out = System.IO.Path.Combine(file_in.Directory.FullName, filename_out);
-                file_in.MoveTo(pathname_out);
+                try {
+                    file_in.MoveTo(pathname_out);
+                } catch (System.IO.IOException e) {
+                    System.Console.WriteLine(e.Message);
+                    System.Environment.ExitCode = 1;
+                }
             }
 
             System.Console.WriteLine("\n Bye！");

@@ -23,8 +23,7 @@ namespace Console4FileRenameNow.Tests {
         [Xunit.Fact]
         public void OneFileIsRenamedToTheCurrentTime() {
             var folder = System.IO.Directory.CreateTempSubdirectory().FullName;
-            var before = System.DateTime.Now;
-            before = before.AddTicks(-(before.Ticks % System.TimeSpan.TicksPerSecond));
+            var before = System.DateTime.Now.AddSeconds(-1);
             var (code, _) = Run(folder, "photo.txt");
             var after = System.DateTime.Now;
 
